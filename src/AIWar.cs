@@ -526,9 +526,9 @@ public class AIWar : MonoBehaviour
                     while (GOR.ISE.dbReader3.Read())
                     {
                         int CityID = GOR.ISE.dbReader3.GetInt16(GOR.ISE.dbReader3.GetOrdinal("CityID"));
-                        float C2x_axis = GOR.ISE.dbReader3.GetFloat(GOR.ISE.dbReader3.GetOrdinal("x_axis"));
-                        float C2y_axis = GOR.ISE.dbReader3.GetFloat(GOR.ISE.dbReader3.GetOrdinal("y_axis"));
-                        Vector3 C2 = new Vector3(C2x_axis, C2y_axis, 0);
+                        float Cx_axis = GOR.ISE.dbReader3.GetFloat(GOR.ISE.dbReader3.GetOrdinal("x_axis"));
+                        float Cy_axis = GOR.ISE.dbReader3.GetFloat(GOR.ISE.dbReader3.GetOrdinal("y_axis"));
+                        Vector3 C2 = new Vector3(Cx_axis, Cy_axis, 0);
                         float GD = Vector3.Distance(C2, City1);
                         if (GD < distance) { distance = GD; SCity = CityID; }
                     }
@@ -598,7 +598,7 @@ public class AIWar : MonoBehaviour
                             if (System.Math.Round(color1.b) == 1) { GOR.ISE.DBCN("INSERT INTO MapArmy_update (x_axis,y_axis,CountryID,CityID,Services,Level,Number,Action) VALUES (" + C2x_axis2 + "," + C2y_axis2 + "," + CouID + "," + SCity + ",'N'," + NLevel + "," + (int)(Nv * 0.7) + ",0 )"); }
                             else
                             {
-                                GOR.ISE.DBCS("SELECT ID FROM Armament where Services0='Navy' and Level=" + NLevel);
+                                GOR.ISE.DBCS("SELECT ID FROM Armament where Services0='Warship' and Level=" + NLevel);
                                 int TID = System.Convert.ToInt16(GOR.ISE.sqlObj);
                                 GOR.ISE.DBCN("INSERT INTO MapArmy_update (x_axis,y_axis,CountryID,CityID,Services,Level,Number,Action,TID0,TNum0) VALUES (" + C2x_axis2 + "," + C2y_axis2 + "," + CouID + "," + SCity + ",'T',1," + (int)(Nv * 0.7) + ",0 ," + TID + "," + (int)(Nv * 0.7) + ")");
                             }
