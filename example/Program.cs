@@ -23,7 +23,7 @@ static class Program
 		{
 			// An empty line lets the frames run on, as when the player waits.
 			try { if (line.Trim() == "") Scene.Settle(); else Scene.Run(line); }
-			catch (Exception e) { Console.WriteLine("! " + (e is TargetInvocationException ? e.InnerException : e)); }
+			catch (Exception e) { Console.WriteLine("! " + (e is TargetInvocationException ? e.InnerException : e).Message); }
 			Print(true);
 		}
 	}
@@ -38,7 +38,8 @@ static class Program
 			if (t != null) Show(bPrint, t, t.text, go.name + ": ");
 			else Show(bPrint, go, go.activeSelf ? "shown" : "hidden", "[" + go.name + "] ");
 			Dropdown d = go.GetComponent<Dropdown>();
-			if (d != null) Show(bPrint, d, string.Join(" | ", d.options.ConvertAll(o => o.text)) + " (" + d.value + ")", go.name + " options: ");
+			if (d != null) Show(bPrint, d.options, string.Join(" | ", d.options.ConvertAll(o => o.text)), go.name + " options: ");
+			if (d != null) Show(bPrint, d, d.value < d.options.Count ? d.options[d.value].text : "", go.name + " = ");
 			AudioSource a = go.GetComponent<AudioSource>();
 			if (a != null) Show(bPrint, a, a.isPlaying ? "playing" : "stopped", "music " + go.name + ": ");
 		}

@@ -7,14 +7,13 @@ using GoogleMobileAds.Api;
 /// </summary>
 public class ADG : MonoBehaviour {
 
-	public string sInterstitialID;
 	public RewardBasedVideoAd rewardBasedVideo;
 	InterstitialAd interstitial;
 
 	void Start()
 	{
 		rewardBasedVideo = RewardBasedVideoAd.Instance;
-		interstitial = new InterstitialAd (sInterstitialID);
+		interstitial = new InterstitialAd ("interstitial");
 	}
 
 	public void ShowAD()

@@ -28,6 +28,6 @@ public class GUIGlobalMap : MonoBehaviour {
 				sDomain += iArea + ". " + GOR.ISE.dbReader ["N"] + " " + GOR.ISE.dbReader ["C"] + "\n";
 			}
 		}
-		text_GlobalDomain.text = sDomain;
+		text_GlobalDomain.text = sDomain.TrimEnd ();
 	}
 }

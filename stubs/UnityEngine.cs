@@ -63,7 +63,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
-		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 	}
 
 	public class MonoBehaviour : Component
@@ -201,7 +200,6 @@ namespace UnityEngine
 	{
 		static System.Random rnd = new System.Random();
 		public static int Range(int min, int max) { return min < max ? rnd.Next(min, max) : min; }
-		public static float Range(float min, float max) { return min + (float)rnd.NextDouble() * (max - min); }
 	}
 
 	// Kept as lines "key=value" in a file in the save folder, so a second start sees them.

@@ -42,6 +42,7 @@ public class MainTests
 		X("UPDATE Map_Mode0 SET Army=0,Armor=0,Forces=0 WHERE CityID=?", iVerdun);
 		X("UPDATE Country_Mode0 SET Policy=5,Enemy1=? WHERE CountryID=10", iVerdun);
 		X("INSERT INTO MapArmy_Mode0(x_axis,y_axis,CountryID,CityID,Services,Level,Number) SELECT x_axis,y_axis,10,0,'A',1,5000 FROM Map_Mode0 WHERE CityID=?", iVerdun);
+		X("UPDATE Country_Mode0 SET Policy=5,Enemy1=? WHERE CountryID=1", City("Hamburg"));
 		X("UPDATE Map_Mode0 SET Navy=-5 WHERE CityID=?", iRome);
 		X("UPDATE Map_Mode0 SET Army=200000000 WHERE CityID=?", iMadrid);
 		long lBusiness = N("SELECT sum(Business) FROM Map_Mode0 WHERE CountryID=2");
@@ -56,6 +57,8 @@ public class MainTests
 		Assert.Equal("German Empire attacks France Verdun city,captured", gor.POL.poolSituationItemyName[0].text);
 		Assert.Equal(0.6f, gor.POL.poolSituationItemyImage[0].color.r);
 		Assert.Equal(10, N("SELECT CountryID FROM Map_Mode0 WHERE CityID=?", iVerdun));
+		// London's fleet sails for the port of Hamburg carried over land (the map is blank) as a transport.
+		Assert.Equal(1, N("SELECT count(*) FROM MapArmy_Mode0 WHERE CountryID=1 AND Services='T' AND TID0 IN (SELECT ID FROM Armament WHERE Services0='Warship')"));
 		Assert.Equal(0, N("SELECT Navy FROM Map_Mode0 WHERE CityID=?", iRome));
 		Assert.Equal(100000000, N("SELECT Army FROM Map_Mode0 WHERE CityID=?", iMadrid));
 		Assert.Equal("1914-02-01", Q("SELECT Date FROM System WHERE ModeID=0"));
