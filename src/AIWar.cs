@@ -242,15 +242,14 @@ public class AIWar : MonoBehaviour
             {
                 GOR.ISE.DBCR2("SELECT CityID,x_axis,y_axis FROM Map_update where CountryID= " + CouID);
                 SECity = 0;
+                // The search radius starts at 16500, once for all own cities. SECity keeps the
+                // nearest candidate found across all own cities. If no city qualifies, SECity
+                // stays 0 and no march happens.
+                float distance = 16500;
                 while (GOR.ISE.dbReader2.Read())
                 {
                     float C1x_axis = GOR.ISE.dbReader2.GetFloat(GOR.ISE.dbReader2.GetOrdinal("x_axis"));
                     float C1y_axis = GOR.ISE.dbReader2.GetFloat(GOR.ISE.dbReader2.GetOrdinal("y_axis"));
-                    // The search radius starts at 16500, and it is reset for each own city. SECity
-                    // keeps the nearest candidate found across all own cities, judged against the
-                    // current city's running distance. If no city qualifies, SECity stays 0 and no
-                    // march happens.
-                    float distance = 16500;
                     Vector3 City1 = new Vector3(C1x_axis, C1y_axis, 0);
                     if (CouEnemyRegion == 0)
                     {
@@ -413,14 +412,13 @@ public class AIWar : MonoBehaviour
                             {
                                 
                                 // The capture test sums Army, Armor, Forces and Navy and leaves
-                                // out Submarine. The capture update below zeroes every count
-                                // except Armor and Submarine, and Armor is not reset.
+                                // out Submarine. The capture update below zeroes every count.
                                 if (ZCount >= ecaa + ecar + ecaf + ecan)
                                 {
                                     // The captured city takes the attacker's Alliance and loses
                                     // Capital. Its garrison is reset, and Recruit=1 marks it as
                                     // newly taken.
-                                    GOR.ISE.DBCN("UPDATE Map_update SET Alliance="+ CA + ",Capital=0,CountryID = " + CouID + ",Army = 0,Forces = 0,Navy = 0,Submarine=0,Recruit=1,Concentrate=0 Where CityID = " + Enemy1);
+                                    GOR.ISE.DBCN("UPDATE Map_update SET Alliance="+ CA + ",Capital=0,CountryID = " + CouID + ",Army = 0,Armor = 0,Forces = 0,Navy = 0,Submarine=0,Recruit=1,Concentrate=0 Where CityID = " + Enemy1);
                                     if (GOR.iGameMode != 2)
                                     {
                                         GOR.POL.poolSituationItemyName[ipool].text = GOR.POL.poolSituationItemyName[ipool].text+","+GOR.LangSystem.TakeOver[GOR.iL];

@@ -67,6 +67,34 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void CaptureResetsTheWholeGarrison()
+	{
+		NewGame(0, "France");
+		int iLux = City("Luxembourg");
+		X("UPDATE Map_Mode0 SET Armor=100 WHERE CityID=?", iLux);
+		X("UPDATE Country_Mode0 SET Policy=5,Enemy1=? WHERE CountryID=10", iLux);
+		// A huge German army at Luxembourg takes it on any roll but 0; a second one far off
+		// keeps Germany from sending out troops from the captured city.
+		X("INSERT INTO MapArmy_Mode0(x_axis,y_axis,CountryID,Services,Level,Number) SELECT x_axis,y_axis,10,'A',1,1000000 FROM Map_Mode0 WHERE CityID=?", iLux);
+		X("INSERT INTO MapArmy_Mode0(x_axis,y_axis,CountryID,Services,Level,Number) VALUES (0,0,10,'A',1,10)");
+		for (int i = 0; i < 12 && N("SELECT CountryID FROM Map_Mode0 WHERE CityID=?", iLux) != 10; i++)
+			Scene.Run("AIOperation.Operation");
+
+		Assert.Equal(10, N("SELECT CountryID FROM Map_Mode0 WHERE CityID=?", iLux));
+		Assert.Equal(0, N("SELECT Armor FROM Map_Mode0 WHERE CityID=?", iLux));
+	}
+
+	[Fact]
+	public void TargetIsTheNearestCityFromAnyOwnCity()
+	{
+		NewGame(0, "France");
+		// Serbia's first city Niš lies 70 from Sofia; its last, Belgrade, 102 from Sarajevo.
+		X("UPDATE Country_Mode0 SET Policy=5 WHERE CountryID=19");
+		Scene.Run("AIOperation.Operation");
+		Assert.Equal(City("Sofia"), N("SELECT Enemy1 FROM Country_Mode0 WHERE CountryID=19"));
+	}
+
+	[Fact]
 	public void RecruitsGrowAndPlayerTroopsGatherAtConcentrateCity()
 	{
 		GOR gor = NewGame(0, "France");
