@@ -220,8 +220,8 @@ public class AIWar : MonoBehaviour
             Enemy1 = GOR.ISE.dbReader.GetInt16(GOR.ISE.dbReader.GetOrdinal("Enemy1"));
             Enemy2 = GOR.ISE.dbReader.GetInt16(GOR.ISE.dbReader.GetOrdinal("Enemy2"));
             int CA = GOR.ISE.dbReader.GetInt16(GOR.ISE.dbReader.GetOrdinal("Alliance"));
-            // An Enemy2 target overrides Enemy1. It is then dropped if the city is already owned
-            // by this country or by an ally.
+            // An Enemy2 target overrides Enemy1. It is then dropped, Enemy2 with it, if the city
+            // is already owned by this country or by an ally, and a new target is searched.
             if (Enemy2 != 0) { Enemy1 = Enemy2; }
             CAlliance = GOR.ISE.dbReader.GetInt16(GOR.ISE.dbReader.GetOrdinal("Alliance"));
 
@@ -232,7 +232,7 @@ public class AIWar : MonoBehaviour
                 int EC = GOR.ISE.dbReader2.GetInt16(GOR.ISE.dbReader2.GetOrdinal("CountryID"));
                 // Alliance 0 means no alliance, so two countries that both have 0 are not counted
                 // as allies.
-                if (CouID == EC || (CAlliance != 0 && CAlliance == EA)) { Enemy1 = 0; }
+                if (CouID == EC || (CAlliance != 0 && CAlliance == EA)) { Enemy1 = 0; Enemy2 = 0; }
             }
             if (Enemy1 == 0 && Enemy2 != 0)
             {
@@ -405,8 +405,8 @@ public class AIWar : MonoBehaviour
 
                             if (Ztype != 0)
                             {                                
-                                if (Ztype >= ArmyNumber){  GOR.ISE.DBCN(" DELETE FROM MapArmy_update Where ID =" + DTID);    }
-                                else                    {  GOR.ISE.DBCN("UPDATE MapArmy_update SET Number = Number-" + (long)Ztype + " Where ID =" + DTID);  }
+                                if (Ztype >= ArmyNumber){  GOR.ISE.DBCN(" DELETE FROM MapArmy_update Where ID =" + DTID); ArmyNumber = 0; }
+                                else                    {  GOR.ISE.DBCN("UPDATE MapArmy_update SET Number = Number-" + (long)Ztype + " Where ID =" + DTID); ArmyNumber -= (int)Ztype; }
                             }
                             if (ZCount != 0)
                             {
@@ -431,8 +431,8 @@ public class AIWar : MonoBehaviour
                                         GOR.ISE.DBCN(" DELETE FROM Country_update Where CountryID =" + ECouID);
                                         GOR.ISE.DBCN(" DELETE FROM MapArmy_update Where CountryID =" + ECouID);
                                     }
-                                    // The attacking stack becomes the new garrison of its own
-                                    // service. A transport adds to its carried service.
+                                    // What is left of the attacking stack becomes the new garrison
+                                    // of its own service. A transport adds to its carried service.
                                     if (AS == "T") { GOR.ISE.DBCN("UPDATE Map_update SET " + ServiC + " = " + ServiC + " +" + ArmyNumber + " Where CityID = " + Enemy1); }
                                     else { GOR.ISE.DBCN("UPDATE Map_update SET " + GOR.SYS.sGetServices(0, AS) + " = " + GOR.SYS.sGetServices(0, AS) + " +" + ArmyNumber + " Where CityID = " + Enemy1); }
                                     GOR.ISE.DBCN(" DELETE FROM MapArmy_update Where ID =" + DTID);
@@ -580,7 +580,7 @@ public class AIWar : MonoBehaviour
                                 int TID = System.Convert.ToInt16(GOR.ISE.sqlObj);
                                 GOR.ISE.DBCN("INSERT INTO MapArmy_update (x_axis,y_axis,CountryID,CityID,Services,Level,Number,Action,TID0,TNum0) VALUES (" + C2x_axis2 + "," + C2y_axis2 + "," + CouID + "," + SCity + ",'T',2," + (int)(Ar * 0.5) + ",0 ," + TID + "," + (int)(Ar * 0.5) + ")");
                             }
-                            else { GOR.ISE.DBCN("INSERT INTO MapArmy_update (x_axis,y_axis,CountryID,CityID,Services,Level,Number,Action) VALUES (" + (C2x_axis + Random.Range(-45, 45)) + "," + (C2y_axis + Random.Range(-45, 45)) + "," + CouID + "," + SCity + ",'R'," + RLevel + "," + (int)(Ar * 0.5) + ",0 )"); }
+                            else { GOR.ISE.DBCN("INSERT INTO MapArmy_update (x_axis,y_axis,CountryID,CityID,Services,Level,Number,Action) VALUES (" + C2x_axis2 + "," + C2y_axis2 + "," + CouID + "," + SCity + ",'R'," + RLevel + "," + (int)(Ar * 0.5) + ",0 )"); }
                             GOR.ISE.DBCN("UPDATE Map_update SET Armor=" + (long)(Ar * 0.5) + " Where  CityID = " + SCity);
                         }
                     }

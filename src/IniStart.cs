@@ -471,7 +471,7 @@ public class IniStart : MonoBehaviour {
 			ISE.SqlCopy ("Country_Mode" + iGameMode, "Country_source");
 			ISE.SqlCopy ("Map_Mode" + iGameMode, "Map_source");
 			ISE.SqlCopy ("MapArmy_Mode" + iGameMode, "MapArmy_source");
-			ISE.DBCN ("UPDATE System SET PlayerAllianceCredit = 2,PlayerCountryID = " + iSelectCountryID + " where ModeID =" + iGameMode);
+			ISE.DBCN ("UPDATE System SET PlayerAllianceCredit = 3,PlayerCountryID = " + iSelectCountryID + " where ModeID =" + iGameMode);
 			PlayerPrefs.SetInt ("PlayerCredit", 3);
 			PlayerPrefs.SetInt ("PlayerCountryID", iSelectCountryID);
 			// If the extra country was offered but not picked, it is removed from the source

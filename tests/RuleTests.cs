@@ -85,13 +85,39 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void CaptureGarrisonIsWhatIsLeftOfTheStack()
+	{
+		NewGame(0, "France");
+		int iVerdun = City("Verdun");
+		// Ten Germans at a Verdun of submarines alone: any roll but 0 destroys them, and the city,
+		// whose capture counts no submarines, falls on any roll but 0. Tried until both happen.
+		bool bEmpty = false;
+		for (int i = 0; i < 20 && !bEmpty; i++)
+		{
+			X("UPDATE Map_Mode0 SET CountryID=2,Alliance=1,Army=0,Armor=0,Forces=0,Navy=0,Submarine=1000000,Recruit=0 WHERE CityID=?", iVerdun);
+			X("DELETE FROM MapArmy_Mode0");
+			X("INSERT INTO MapArmy_Mode0(x_axis,y_axis,CountryID,Services,Level,Number) SELECT x_axis,y_axis,10,'A',1,10 FROM Map_Mode0 WHERE CityID=?", iVerdun);
+			X("INSERT INTO MapArmy_Mode0(x_axis,y_axis,CountryID,Services,Level,Number) VALUES (0,0,10,'A',1,10)");
+			X("UPDATE Country_Mode0 SET Policy=5,Enemy1=? WHERE CountryID=10", iVerdun);
+			Scene.Run("AIOperation.Operation");
+			bEmpty = N("SELECT count(*) FROM Map_Mode0 WHERE CityID=? AND CountryID=10 AND Army=0", iVerdun) == 1;
+		}
+		Assert.True(bEmpty);
+	}
+
+	[Fact]
 	public void TargetIsTheNearestCityFromAnyOwnCity()
 	{
 		NewGame(0, "France");
 		// Serbia's first city Niš lies 70 from Sofia; its last, Belgrade, 102 from Sarajevo.
 		X("UPDATE Country_Mode0 SET Policy=5 WHERE CountryID=19");
+		// Germany's Enemy2, its own Berlin, is dropped for a city of another country.
+		X("UPDATE Country_Mode0 SET Policy=5,Enemy2=? WHERE CountryID=10", City("Berlin"));
 		Scene.Run("AIOperation.Operation");
 		Assert.Equal(City("Sofia"), N("SELECT Enemy1 FROM Country_Mode0 WHERE CountryID=19"));
+		long lTarget = N("SELECT Enemy1 FROM Country_Mode0 WHERE CountryID=10");
+		Assert.NotEqual(0, lTarget);
+		Assert.NotEqual(10, N("SELECT CountryID FROM Map_Mode0 WHERE CityID=?", lTarget));
 	}
 
 	[Fact]
