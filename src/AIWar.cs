@@ -474,14 +474,14 @@ public class AIWar : MonoBehaviour
                             // 0.05 into topographic texture coordinates. Example: starting at x
                             // 1000, target 400 units away at x 1400: (400*150 + 1000*400)*0.05/400
                             // = 57.5, giving pixel 57.
-                            int Ferrive = (int)(((C2x_axis- C1x_axis)*150+ C1x_axis*Distance)*0.05/ Distance);
-                            int Ferriveh = (int)(((C2y_axis - C1y_axis) * 150 + C1y_axis * Distance)*0.05 / Distance);
+                            int PixelX = (int)(((C2x_axis- C1x_axis)*150+ C1x_axis*Distance)*0.05/ Distance);
+                            int PixelY = (int)(((C2y_axis - C1y_axis) * 150 + C1y_axis * Distance)*0.05 / Distance);
                             // The moved position is computed in SQL from the stored row, so it
                             // must agree with the pixel sampled above. Distance is zero when the
                             // army stands exactly on the city, but that case is caught by the
                             // square test before this point.
                             GOR.ISE.DBCN("UPDATE MapArmy_update SET x_axis = ((" + C2x_axis + "-x_axis)*150+x_axis*" + Distance + ")/" + Distance + ",y_axis = ((" + C2y_axis + "-y_axis)*150+y_axis*" + Distance + ")/" + Distance + " Where ID =" + DTID);
-                            Color color1 = GOR.mapTopographic.GetPixel(Ferrive, Ferriveh);
+                            Color color1 = GOR.mapTopographic.GetPixel(PixelX, PixelY);
                             ///判斷是否進入海洋
                             if (AS == "A" || AS == "R")
                             {
@@ -555,9 +555,9 @@ public class AIWar : MonoBehaviour
                         {
                             float C2x_axis1 = C2x_axis + Random.Range(-45, 45);
                             float C2y_axis1 = C2y_axis + Random.Range(-45, 45);
-                            int Ferrive = (int)(C2x_axis1 * 0.05);
-                            int Ferriveh = (int)(C2y_axis1 * 0.05);
-                            Color color1 = GOR.mapTopographic.GetPixel(Ferrive, Ferriveh);
+                            int PixelX = (int)(C2x_axis1 * 0.05);
+                            int PixelY = (int)(C2y_axis1 * 0.05);
+                            Color color1 = GOR.mapTopographic.GetPixel(PixelX, PixelY);
                             if (System.Math.Round(color1.b) == 1)
                             {
                                 GOR.ISE.DBCS("SELECT ID FROM Armament where Services0='Army' and Level=" + ALevel);
@@ -571,9 +571,9 @@ public class AIWar : MonoBehaviour
                         {
                             float C2x_axis2 = C2x_axis + Random.Range(-45, 45);
                             float C2y_axis2 = C2y_axis + Random.Range(-45, 45);
-                            int Ferrive = (int)(C2x_axis2 * 0.05);
-                            int Ferriveh = (int)(C2y_axis2 * 0.05);
-                            Color color1 = GOR.mapTopographic.GetPixel(Ferrive, Ferriveh);
+                            int PixelX = (int)(C2x_axis2 * 0.05);
+                            int PixelY = (int)(C2y_axis2 * 0.05);
+                            Color color1 = GOR.mapTopographic.GetPixel(PixelX, PixelY);
                             if (System.Math.Round(color1.b) == 1)
                             {
                                 GOR.ISE.DBCS("SELECT ID FROM Armament where Services0='Armor' and Level=" + RLevel);
@@ -590,9 +590,9 @@ public class AIWar : MonoBehaviour
                         {
                             float C2x_axis2 = C2x_axis + Random.Range(-45, 45);
                             float C2y_axis2 = C2y_axis + Random.Range(-45, 45);
-                            int Ferrive = (int)(C2x_axis2 * 0.05);
-                            int Ferriveh = (int)(C2y_axis2 * 0.05);
-                            Color color1 = GOR.mapTopographic.GetPixel(Ferrive, Ferriveh);
+                            int PixelX = (int)(C2x_axis2 * 0.05);
+                            int PixelY = (int)(C2y_axis2 * 0.05);
+                            Color color1 = GOR.mapTopographic.GetPixel(PixelX, PixelY);
                             if (System.Math.Round(color1.b) == 1) { GOR.ISE.DBCN("INSERT INTO MapArmy_update (x_axis,y_axis,CountryID,CityID,Services,Level,Number,Action) VALUES (" + C2x_axis2 + "," + C2y_axis2 + "," + CouID + "," + SCity + ",'N'," + NLevel + "," + (int)(Nv * 0.7) + ",0 )"); }
                             else
                             {
@@ -607,9 +607,9 @@ public class AIWar : MonoBehaviour
                         {
                             float C2x_axis2 = C2x_axis + Random.Range(-45, 45);
                             float C2y_axis2 = C2y_axis + Random.Range(-45, 45);
-                            int Ferrive = (int)(C2x_axis2 * 0.05);
-                            int Ferriveh = (int)(C2y_axis2 * 0.05);
-                            Color color1 = GOR.mapTopographic.GetPixel(Ferrive, Ferriveh);
+                            int PixelX = (int)(C2x_axis2 * 0.05);
+                            int PixelY = (int)(C2y_axis2 * 0.05);
+                            Color color1 = GOR.mapTopographic.GetPixel(PixelX, PixelY);
                             if (System.Math.Round(color1.b) == 1) { GOR.ISE.DBCN("INSERT INTO MapArmy_update (x_axis,y_axis,CountryID,CityID,Services,Level,Number,Action) VALUES (" + C2x_axis2 + "," + C2y_axis2 + "," + CouID + "," + SCity + ",'S'," + SLevel + "," + (int)(Sm * 0.5) + ",0 )"); }
                             else
                             {
@@ -626,9 +626,9 @@ public class AIWar : MonoBehaviour
                         {
                             float C2x_axis2 = C2x_axis + Random.Range(-45, 45);
                             float C2y_axis2 = C2y_axis + Random.Range(-45, 45);
-                            int Ferrive = (int)(C2x_axis2 * 0.05);
-                            int Ferriveh = (int)(C2y_axis2 * 0.05);
-                            Color color1 = GOR.mapTopographic.GetPixel(Ferrive, Ferriveh);
+                            int PixelX = (int)(C2x_axis2 * 0.05);
+                            int PixelY = (int)(C2y_axis2 * 0.05);
+                            Color color1 = GOR.mapTopographic.GetPixel(PixelX, PixelY);
                             if (System.Math.Round(color1.b) == 1)
                             {
                                 GOR.ISE.DBCS("SELECT ID FROM Armament where Services0='Army' and Level=" + ALevel);
