@@ -382,15 +382,15 @@ public class AIWar : MonoBehaviour
                             // excludes the top, so one roll in four gives 0 and the stack takes no
                             // loss. Example: 100 units, EArmyATK 2000, ArmyATK 1000, roll 2 gives
                             // 100*2/10*2 = 40. With ArmyATK 0 the ratio divides by zero.
-                            double Ztype = ArmyNumber * ((double)EArmyATK / (double)ArmyATK) / 10 * Random.Range(0, 4);
+                            double ArmyLoss = ArmyNumber * ((double)EArmyATK / ArmyATK) / 10 * Random.Range(0, 4);
                             //敵軍戰力
                             long aggr = ecaa + ecar + ecaf + ecan + ecas;
-                            double ZCount = 1;
+                            double CityLoss = 1;
                             // Loss dealt to the city, per service, by the same rule with the ratio
                             // reversed. It is computed only when the garrison is non-empty. An
-                            // empty garrison keeps ZCount at 1, which is still at least the zero
+                            // empty garrison keeps CityLoss at 1, which is still at least the zero
                             // total checked below, so the city falls.
-                            if (aggr != 0) { ZCount = (aggr * ((double)ArmyATK / (double)EArmyATK)) / 10 * Random.Range(0, 4); }//防止進攻城池0佔領
+                            if (aggr != 0) { CityLoss = (aggr * ((double)ArmyATK / EArmyATK)) / 10 * Random.Range(0, 4); }//防止進攻城池0佔領
 
                             if (GOR.iGameMode!=2)
                             {
@@ -403,17 +403,17 @@ public class AIWar : MonoBehaviour
                                
                             }
 
-                            if (Ztype != 0)
+                            if (ArmyLoss != 0)
                             {                                
-                                if (Ztype >= ArmyNumber){  GOR.ISE.DBCN(" DELETE FROM MapArmy_update Where ID =" + DTID); ArmyNumber = 0; }
-                                else                    {  GOR.ISE.DBCN("UPDATE MapArmy_update SET Number = Number-" + (long)Ztype + " Where ID =" + DTID); ArmyNumber -= (int)Ztype; }
+                                if (ArmyLoss >= ArmyNumber){  GOR.ISE.DBCN(" DELETE FROM MapArmy_update Where ID =" + DTID); ArmyNumber = 0; }
+                                else                       {  GOR.ISE.DBCN("UPDATE MapArmy_update SET Number = Number-" + (long)ArmyLoss + " Where ID =" + DTID); ArmyNumber -= (int)ArmyLoss; }
                             }
-                            if (ZCount != 0)
+                            if (CityLoss != 0)
                             {
                                 
                                 // The capture test sums Army, Armor, Forces and Navy and leaves
                                 // out Submarine. The capture update below zeroes every count.
-                                if (ZCount >= ecaa + ecar + ecaf + ecan)
+                                if (CityLoss >= ecaa + ecar + ecaf + ecan)
                                 {
                                     // The captured city takes the attacker's Alliance and loses
                                     // Capital. Its garrison is reset, and Recruit=1 marks it as
@@ -442,20 +442,20 @@ public class AIWar : MonoBehaviour
                                 }
                                 else
                                 {
-                                    if (ZCount >= ecaa) { GOR.ISE.DBCN("UPDATE Map_update SET Army = 0 Where  CityID = " + Enemy1); }
-                                    else                { GOR.ISE.DBCN("UPDATE Map_update SET Army = Army-" + (long)ZCount + " Where  CityID = " + Enemy1); }
+                                    if (CityLoss >= ecaa) { GOR.ISE.DBCN("UPDATE Map_update SET Army = 0 Where  CityID = " + Enemy1); }
+                                    else                  { GOR.ISE.DBCN("UPDATE Map_update SET Army = Army-" + (long)CityLoss + " Where  CityID = " + Enemy1); }
 
-                                    if (ZCount >= ecar) { GOR.ISE.DBCN("UPDATE Map_update SET Armor = 0 Where  CityID = " + Enemy1); }
-                                    else                { GOR.ISE.DBCN("UPDATE Map_update SET Armor = Armor-" + (long)ZCount + " Where  CityID = " + Enemy1); }
+                                    if (CityLoss >= ecar) { GOR.ISE.DBCN("UPDATE Map_update SET Armor = 0 Where  CityID = " + Enemy1); }
+                                    else                  { GOR.ISE.DBCN("UPDATE Map_update SET Armor = Armor-" + (long)CityLoss + " Where  CityID = " + Enemy1); }
 
-                                    if (ZCount >= ecaf) { GOR.ISE.DBCN("UPDATE Map_update SET Forces = 0 Where  CityID = " + Enemy1); }
-                                    else                { GOR.ISE.DBCN("UPDATE Map_update SET Forces = Forces-" + (long)ZCount + " Where  CityID = " + Enemy1); }
+                                    if (CityLoss >= ecaf) { GOR.ISE.DBCN("UPDATE Map_update SET Forces = 0 Where  CityID = " + Enemy1); }
+                                    else                  { GOR.ISE.DBCN("UPDATE Map_update SET Forces = Forces-" + (long)CityLoss + " Where  CityID = " + Enemy1); }
 
-                                    if (ZCount >= ecan) { GOR.ISE.DBCN("UPDATE Map_update SET Navy = 0 Where  CityID = " + Enemy1); }
-                                    else                { GOR.ISE.DBCN("UPDATE Map_update SET Navy = Navy-" + (long)ZCount + " Where  CityID = " + Enemy1); }
+                                    if (CityLoss >= ecan) { GOR.ISE.DBCN("UPDATE Map_update SET Navy = 0 Where  CityID = " + Enemy1); }
+                                    else                  { GOR.ISE.DBCN("UPDATE Map_update SET Navy = Navy-" + (long)CityLoss + " Where  CityID = " + Enemy1); }
 
-                                    if (ZCount >= ecas) { GOR.ISE.DBCN("UPDATE Map_update SET Submarine = 0 Where  CityID = " + Enemy1); }
-                                    else                { GOR.ISE.DBCN("UPDATE Map_update SET Submarine = Submarine-" + (long)ZCount + " Where  CityID = " + Enemy1); }
+                                    if (CityLoss >= ecas) { GOR.ISE.DBCN("UPDATE Map_update SET Submarine = 0 Where  CityID = " + Enemy1); }
+                                    else                  { GOR.ISE.DBCN("UPDATE Map_update SET Submarine = Submarine-" + (long)CityLoss + " Where  CityID = " + Enemy1); }
 
                                     // A defending AI country that survives a hit switches to
                                     // Policy 5 with fixed GDP shares, so it counterattacks from
