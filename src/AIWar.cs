@@ -219,7 +219,6 @@ public class AIWar : MonoBehaviour
         {
             Enemy1 = GOR.ISE.dbReader.GetInt16(GOR.ISE.dbReader.GetOrdinal("Enemy1"));
             Enemy2 = GOR.ISE.dbReader.GetInt16(GOR.ISE.dbReader.GetOrdinal("Enemy2"));
-            int CA = GOR.ISE.dbReader.GetInt16(GOR.ISE.dbReader.GetOrdinal("Alliance"));
             // An Enemy2 target overrides Enemy1. It is then dropped, Enemy2 with it, if the city
             // is already owned by this country or by an ally, and a new target is searched.
             if (Enemy2 != 0) { Enemy1 = Enemy2; }
@@ -418,7 +417,7 @@ public class AIWar : MonoBehaviour
                                     // The captured city takes the attacker's Alliance and loses
                                     // Capital. Its garrison is reset, and Recruit=1 marks it as
                                     // newly taken.
-                                    GOR.ISE.DBCN("UPDATE Map_update SET Alliance="+ CA + ",Capital=0,CountryID = " + CouID + ",Army = 0,Armor = 0,Forces = 0,Navy = 0,Submarine=0,Recruit=1,Concentrate=0 Where CityID = " + Enemy1);
+                                    GOR.ISE.DBCN("UPDATE Map_update SET Alliance="+ CAlliance + ",Capital=0,CountryID = " + CouID + ",Army = 0,Armor = 0,Forces = 0,Navy = 0,Submarine=0,Recruit=1,Concentrate=0 Where CityID = " + Enemy1);
                                     if (GOR.iGameMode != 2)
                                     {
                                         GOR.POL.poolSituationItemyName[ipool].text = GOR.POL.poolSituationItemyName[ipool].text+","+GOR.LangSystem.TakeOver[GOR.iL];
