@@ -409,8 +409,7 @@ public class IniStart : MonoBehaviour {
 		ISE.DBCR("SELECT CountryID FROM Country_Source where CountryN" + iL + "= '" + dropdown_country.captionText.text.Replace("'", "''")+"'");
 		if(ISE.dbReader.Read())
 		{
-			int iSelectCountry =  ISE.dbReader.GetInt16(ISE.dbReader.GetOrdinal("CountryID"));
-			iSelectCountryID=iSelectCountry;
+			iSelectCountryID = ISE.dbReader.GetInt16(ISE.dbReader.GetOrdinal("CountryID"));
 
 		}
 		else
@@ -514,15 +513,15 @@ public class IniStart : MonoBehaviour {
 		while (ISE.dbReader.Read ()) {
 			int iCityID =ISE.dbReader.GetInt16(ISE.dbReader.GetOrdinal("CityID"));
 			string sCityName =  ISE.dbReader ["CityName0"].ToString ();  
-			int iRandomWorldMapSize = UnityEngine.Random.Range (1, iWorldMapSize);
-			ISE.DBCS ("SELECT Alliance FROM Country_Mode" + iGameMode + " where CountryID=" + iRandomWorldMapSize);
+			int iRandomCountryID = UnityEngine.Random.Range (1, iWorldMapSize);
+			ISE.DBCS ("SELECT Alliance FROM Country_Mode" + iGameMode + " where CountryID=" + iRandomCountryID);
 			int iAlliance = Convert.ToInt16 (ISE.sqlObj);
 			int iArmy = UnityEngine.Random.Range(0, 100001);
 			if (sCityName == "Key West") {
-				iRandomWorldMapSize = 87;
+				iRandomCountryID = 87;
 			}
 
-			ISE.DBCN ("UPDATE Map_Mode" + iGameMode + " SET CountryID="+iRandomWorldMapSize+",Alliance="+iAlliance+",Livelihood=0,Agriculture=0,Industry=0,Business=0,Army="+iArmy+",Armor=0,Forces=0,Navy=0,Submarine=0 where CityName0 !='Key West' and CityID="+iCityID);
+			ISE.DBCN ("UPDATE Map_Mode" + iGameMode + " SET CountryID="+iRandomCountryID+",Alliance="+iAlliance+",Livelihood=0,Agriculture=0,Industry=0,Business=0,Army="+iArmy+",Armor=0,Forces=0,Navy=0,Submarine=0 where CityName0 !='Key West' and CityID="+iCityID);
 
 		}
 	
