@@ -7,15 +7,15 @@ public class HistoryMain : MonoBehaviour {
 	public GOR GOR;
 
 	/// <summary>
-	/// Shows the message for a dated event. iDate uses the "YYYY - MM" form that IniMain builds
+	/// Shows the message for a dated event. sDate uses the "YYYY - MM" form that IniMain builds
 	/// with strftime. Mode 1 never runs events, and an unmatched date clears the text.
 	/// </summary>
-	public void ExeEven(string iDate)
+	public void ExeEven(string sDate)
 	{
 		if (GOR.iGameMode != 1)
 		{
-			int iU = 1;
-			switch (iDate)
+			int iShow = 1;
+			switch (sDate)
 			{
 			case "1914 - 01":
 				GOR.text_msgHistory.text = GOR.LangHistory.HS191401 [GOR.iL];
@@ -32,11 +32,11 @@ public class HistoryMain : MonoBehaviour {
 				break;
 			default:
 				GOR.text_msgHistory.text = string.Empty;
-				iU = 0;
+				iShow = 0;
 				break;
 			}
 			// Only mode 0 opens the popup; other modes just keep the text.
-			if (iU == 1 && GOR.iGameMode == 0)
+			if (iShow == 1 && GOR.iGameMode == 0)
 			{
 				ShowMsg ();
 				GOR.SYS.iColActive = 1;
